@@ -1,0 +1,89 @@
+using UnityEngine;
+using System.Collections;
+using UniRx.Triggers;
+using UniRx;
+using Minevo.Character;
+
+namespace Minevo.Level {
+	public class FireLauncher : MonoBehaviour {
+		private Lantern lantern;
+		public GameObject firePrefab;
+		public GameObject readyFire;
+
+		public bool isReady = false;
+
+		/// <summary>
+		/// The running launch coroutine, kept so pause, miss and reset can stop it; null when none
+		/// runs.
+		/// </summary>
+		private IEnumerator delayedLaunch;
+		
+		private float firstLaunchWaitSeconds = 3f;
+		private float launchIntervalSeconds = 1.5f;
+		private float readyDuration = 1f;
+
+		void Start () {
+			lantern = GetComponentInParent<Lantern>();
+			
+			SingletonMonoBehaviour<EventDispatcher>.Instance.AddActionOnEvent(EventList.StartPlay, OnStartPlay, gameObject);
+			SingletonMonoBehaviour<EventDispatcher>.Instance.AddActionOnEvent(EventList.Pause, OnPause, gameObject);
+			SingletonMonoBehaviour<EventDispatcher>.Instance.AddActionOnEvent(EventList.Resume, OnResume, gameObject);
+			SingletonMonoBehaviour<EventDispatcher>.Instance.AddActionOnEvent(EventList.Miss, OnMiss, gameObject);
+			SingletonMonoBehaviour<EventDispatcher>.Instance.AddActionOnEvent(EventList.Reset, OnReset, gameObject);
+		}
+
+		private void OnStartPlay() {
+			// The first fire waits a flat 3 s; later ones wait the interval divided by rate.
+			delayedLaunch = CreateDelayedLaunch(firstLaunchWaitSeconds);
+			
+			StartCoroutine(delayedLaunch);
+		}
+
+		private IEnumerator CreateDelayedLaunch(float waitSeconds) {
+			yield return new WaitForSeconds(waitSeconds);
+			// The fire spawns as a child at the launcher's origin.
+			readyFire = Instantiate (firePrefab, transform) as GameObject;
+			readyFire.transform.localPosition = Vector3.zero;
+			
+			// Ready time shrinks with rate: at rate 2, 1 s becomes 0.5 s.
+			yield return new WaitForSeconds(readyDuration / SingletonMonoBehaviour<TableSpeedAdjustment>.Instance.rate);
+			isReady = true;
+			// 1 is LanternState.Index.TurnOn.
+			lantern.state.ChangeState(1);
+			delayedLaunch = null;
+		}
+		
+		private void OnPause() {
+			if(delayedLaunch != null) StopCoroutine(delayedLaunch);
+		}
+		
+		private void OnResume() {
+			// Restarts the same enumerator instead of creating a fresh wait.
+			if(delayedLaunch != null) StartCoroutine(delayedLaunch);
+		}
+		
+		private void OnMiss() {
+			// Stops but keeps the reference, so a later Resume continues it.
+			if(delayedLaunch != null) StopCoroutine(delayedLaunch);
+		}
+		
+		private void OnReset() {
+			isReady = false;
+			if(delayedLaunch != null) {
+				StopCoroutine(delayedLaunch);
+				delayedLaunch = null;
+			}
+		}
+
+		public void GiveFireTo(FallingObjectSlot slot) {
+			// Needs readyFire set; the next cycle waits the interval over rate, e.g. 1.5 s at rate
+			// 1.5 is 1 s.
+			slot.ReceiveFire(readyFire.GetComponent<Fire>());
+			// 3 is LanternState.Index.Flash.
+			lantern.state.ChangeState(3);
+			
+			delayedLaunch = CreateDelayedLaunch(launchIntervalSeconds / SingletonMonoBehaviour<TableSpeedAdjustment>.Instance.rate);
+			StartCoroutine(delayedLaunch);
+		}
+	}
+}
