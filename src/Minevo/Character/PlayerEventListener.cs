@@ -24,6 +24,8 @@ namespace Minevo.Character {
 		}
 
 		void Start() {
+			EventDispatcher.Instance.AddActionOnEvent(EventList.StartPlay, OnStartPlay, gameObject);
+
 			EventDispatcher.Instance.AddActionOnEvent(EventList.Pause, OnPause, gameObject);
 			EventDispatcher.Instance.AddActionOnEvent(EventList.Resume, OnResume, gameObject);
 
@@ -44,6 +46,13 @@ namespace Minevo.Character {
 		#endregion
 
 		#region Event Listener
+		/// <summary>
+		/// 1 is Standby: the player walks from its title place to its lane.
+		/// </summary>
+		void OnStartPlay() {
+			state.ChangeState(1);
+		}
+
 		void OnPause() {
 			controller.state.Pause();
 		}

@@ -9,7 +9,7 @@ namespace Minevo.Gacha
 	/// Start button of the prize machine. Greys out and refuses draws while the item count is below
 	/// the cost.
 	/// </summary>
-	public class GachaButton : Common.Button.Button_BaseRx
+	public class GachaButton : global::Common.Button.Button_BaseRx
 	{
 		bool			isValid;
 		int				ContinuousCount;

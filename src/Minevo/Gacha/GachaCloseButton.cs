@@ -7,7 +7,7 @@ namespace Minevo.Gacha
 	/// Closes the prize screen. Hidden from the start of a draw until its result shows, so the
 	/// screen cannot be closed mid-animation.
 	/// </summary>
-	public class GachaCloseButton : Common.Button.Button_BaseRx
+	public class GachaCloseButton : global::Common.Button.Button_BaseRx
 	{
 		void Awake()
 		{

@@ -33,12 +33,14 @@ namespace Minevo.Level {
 				// Clearing the reference lets Draw fill this slot again.
 				socketChild = null;
 			}
+			Draw ();
 		}
 
 		public void Draw () {
 			// An occupied slot is never redrawn, including one holding a fire from ReceiveFire.
 			if (socketChild != null) return;
 			target = DrawSocketObjectIndex ();
+			if (target == SocketObjectIndex.Fire) { (side == Horizontal.Right ? SingletonMonoBehaviour<WorldData>.Instance.fireLauncher_R : SingletonMonoBehaviour<WorldData>.Instance.fireLauncher_L).GiveFireTo (this); return; }
 			if (target != SocketObjectIndex.Empty) {
 				socketChild = Instantiate (tableManager.GetSocketObjectPrefab (target), WhichSocket ().transform);
 				socketChild.transform.localPosition = Vector3.zero;
@@ -79,7 +81,7 @@ namespace Minevo.Level {
 			fire.transform.parent = socket;
 			// This sets the world position, so the fire lands exactly on the socket.
 			fire.transform.position = socket.position;
-			fire.state.ChangeState (Fire.State.Fall, false);
+			fire.state.ChangeState ((int)FireState.Index.Fall, false);
 		}
 	}
 }

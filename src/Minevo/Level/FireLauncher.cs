@@ -48,6 +48,7 @@ namespace Minevo.Level {
 			// Ready time shrinks with rate: at rate 2, 1 s becomes 0.5 s.
 			yield return new WaitForSeconds(readyDuration / SingletonMonoBehaviour<TableSpeedAdjustment>.Instance.rate);
 			isReady = true;
+			readyFire.GetComponent<Fire>().state.ChangeState((int)FireState.Index.Grow);
 			// 1 is LanternState.Index.TurnOn.
 			lantern.state.ChangeState(1);
 			delayedLaunch = null;

@@ -57,6 +57,10 @@ namespace Minevo.Level {
 			sAnim.skeleton.SetSkin(GetSkinName());
 		}
 
+		public void PlayAnimation(LanternAnimIndex index, bool loop) {
+			sAnim.state.SetAnimation(0, animNameList[(int)index], loop);
+		}
+
 		/// <summary>
 		/// Right and left skin per character ID, e.g. 17 gives orange right and yellow left; any
 		/// unlisted ID gives red and yellow.

@@ -25,5 +25,6 @@ namespace Minevo.Level
         Fire = 0,
         RainDrop = 1,
         RainbowRing = 2,
+        Empty,
     }
 }

@@ -12,7 +12,7 @@ namespace Minevo.Screen {
 
 		private void OnResult() {
 			// High score is set at once; other types go through SetTargetValue.
-			if(displayType == PlayerDataType.HighScore) {
+			if(displayType == PlayerDataType.BestScore) {
 				SetValue(PlayerData.GetValue(displayType));
 			} else {
 				SetTargetValue(PlayerData.GetValue(displayType));
