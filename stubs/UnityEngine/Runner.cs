@@ -247,6 +247,7 @@ namespace UnityEngine
         }
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
         {
+            var children = src.transform.children.ToArray();
             var go = new GameObject(src.name) { tag = src.tag, active = src.active };
             var t = go.transform;
             map[src] = go;
@@ -263,7 +264,7 @@ namespace UnityEngine
                 go.components.Add(copy);
                 map[c] = copy;
             }
-            foreach (var child in src.transform.children.ToArray()) CloneTree(child.go, t, map);
+            foreach (var child in children) CloneTree(child.go, t, map);
             return go;
         }
         static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
