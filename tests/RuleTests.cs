@@ -72,6 +72,7 @@ public class RuleTests
     {
         using var game = new Game(RuntimePlatform.LinuxPlayer);
         var ring = RainbowRingEvent.Instance;
+        var table = Game.Find("Table0").GetComponent<FallingObjectTable>();
         PlayerData.AddScore(0);
         Assert.False(ring.isReady);
         PlayerData.AddScore(15);
@@ -79,11 +80,16 @@ public class RuleTests
         PlayerData.AddScore(5);
         Assert.True(ring.isReady);
 
-        EventDispatcher.Instance.CallEvent(EventList.Reset);
-        EventDispatcher.Instance.CallEvent(EventList.SpawnRainbowRing);
+        // The table's next turn draws the ring into a slot; while it exists no other gets ready.
+        TableManager.Instance.SortingToBack(table);
+        game.Wait(0.1f);
+        Assert.True(ring.isExist);
         PlayerData.AddScore(10);
         Assert.False(ring.isReady);
-        EventDispatcher.Instance.CallEvent(EventList.ExtinctRainbowRing);
+
+        // Sent round again uncaught, the ring is extinct and the next multiple readies one.
+        TableManager.Instance.SortingToBack(table);
+        Assert.False(ring.isExist);
         PlayerData.AddScore(10);
         Assert.True(ring.isReady);
     }
