@@ -135,7 +135,6 @@ public static class GameScene
 
         // UI
         var canvas = New("Canvas").transform;
-        Ui<RaycastBlocker>("RaycastBlocker", canvas);
         EventButton("StartButton", canvas, EventList.StartPlay, CallEventButton.Sound.Enter);
         EventButton("CharacterSelectButton", canvas, EventList.ShowCharacterSelect, CallEventButton.Sound.None);
         EventButton("GachaOpenButton", canvas, EventList.ShowGacha, CallEventButton.Sound.None);
@@ -163,8 +162,9 @@ public static class GameScene
 
         GachaObjects(canvas);
 
-        Label<ResultLabel>("ResultScore", canvas, PlayerDataType.Score);
-        Label<ResultLabel>("ResultBestScore", canvas, PlayerDataType.BestScore);
+        // A scene's Text holds its own starting text.
+        Label<ResultLabel>("ResultScore", canvas, PlayerDataType.Score).text = "0";
+        Label<ResultLabel>("ResultBestScore", canvas, PlayerDataType.BestScore).text = "0";
         var newRecord = New("NewRecord", canvas);
         newRecord.AddComponent<Text>().text = "NEW RECORD";
         newRecord.AddComponent<NewRecordLabel>();
@@ -180,6 +180,8 @@ public static class GameScene
         backGroundFrame.spriteList = Sprites("Frame", 3);
 
         Ui<TutorialScreen>("TutorialScreen", canvas);
+        // Drawn above the rest of the UI and covering the screen, as the blocker's Image is in Unity.
+        Ui<RaycastBlocker>("RaycastBlocker", canvas).GetComponent<Image>().coversScreen = true;
     }
 
     #region Parts
@@ -388,11 +390,12 @@ public static class GameScene
         button.sound = sound;
     }
 
-    static void Label<T>(string name, Transform parent, PlayerDataType type) where T : MonoBehaviour
+    static Text Label<T>(string name, Transform parent, PlayerDataType type) where T : MonoBehaviour
     {
         var go = New(name, parent);
-        go.AddComponent<Text>();
+        var text = go.AddComponent<Text>();
         Set(go.AddComponent<T>(), "displayType", type);
+        return text;
     }
 
     // Sets a serialized field as the editor's inspector would, private ones included.

@@ -110,6 +110,10 @@ public static class Program
         if (text != null && text.enabled) Console.WriteLine("text: " + path + " = \"" + text.text + "\" alpha=" + N(text.color.a));
         var mesh = go.GetComponent<TextMesh>();
         if (mesh != null) Console.WriteLine("text: " + path + " = \"" + mesh.text + "\" alpha=" + N(mesh.color.a));
+        var renderer = go.GetComponent<SpriteRenderer>();
+        if (renderer != null) ShowSprite(path, renderer.sprite, renderer.color);
+        var image = go.GetComponent<Image>();
+        if (image != null && image.enabled && image.sprite != null) ShowSprite(path, image.sprite, image.color);
         var spine = go.GetComponent<SkeletonAnimation>();
         if (spine != null)
         {
@@ -127,6 +131,11 @@ public static class Program
             var child = go.transform.GetChild(i).gameObject;
             ShowTree(child, path + "/" + child.name);
         }
+    }
+
+    static void ShowSprite(string path, Sprite sprite, Color color)
+    {
+        Console.WriteLine("sprite: " + path + " = " + (sprite == null || string.IsNullOrEmpty(sprite.name) ? "-" : sprite.name) + " alpha=" + N(color.a));
     }
 
     static string N(float value)

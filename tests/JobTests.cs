@@ -312,9 +312,9 @@ public class JobTests
             game.Title();
             PlayerData.AddScore(4);
             game.Tap("ShareButton");
-            Assert.True(RaycastBlocker.Instance.IsBlocking);
+            Assert.Equal("covered by RaycastBlocker", EngineRunner.Tap("CharacterSelectButton"));
             game.Wait(0.5f);
-            Assert.False(RaycastBlocker.Instance.IsBlocking);
+            game.Tap("CharacterSelectButton");
             Assert.Contains("share: 鬼火ちゃん〜ふたり〜で4 スコアを獲得！", game.Output);
         }
         using (var game = new Game(RuntimePlatform.LinuxPlayer))

@@ -99,6 +99,13 @@ namespace UnityEngine
                 var group = t.go.GetComponent<CanvasGroup>();
                 if (group != null && !group.blocksRaycasts) return "blocksRaycasts off on " + t.go.name;
             }
+            // A screen-covering Graphic drawn later (above) catches the tap; the target's parents come before it.
+            var order = Ordered();
+            foreach (var above in order.Skip(order.IndexOf(go) + 1))
+            {
+                var cover = above.GetComponent<UI.Graphic>();
+                if (cover != null && cover.coversScreen && cover.raycastTarget && cover.isActiveAndEnabled) return "covered by " + above.name;
+            }
             var data = new PointerEventData();
             Deliver<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             Deliver<IPointerUpHandler>(go, h => h.OnPointerUp(data));

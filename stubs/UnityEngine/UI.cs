@@ -5,6 +5,8 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public bool raycastTarget = true;
+        // The one piece of RectTransform layout a tap needs: whether this covers the whole screen.
+        public bool coversScreen;
     }
 
     public class Image : Graphic { public Sprite sprite; }
