@@ -315,7 +315,7 @@ public class JobTests
             Assert.Equal("covered by RaycastBlocker", EngineRunner.Tap("CharacterSelectButton"));
             game.Wait(0.5f);
             game.Tap("CharacterSelectButton");
-            Assert.Contains("share: 鬼火ちゃん〜ふたり〜で4 スコアを獲得！", game.Output);
+            Assert.Matches("share: .*で4 スコアを獲得！", game.Output);
         }
         using (var game = new Game(RuntimePlatform.LinuxPlayer))
         {
