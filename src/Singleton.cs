@@ -12,7 +12,7 @@ public abstract class Singleton<T> : System.IDisposable
     private static T sharedInstance;
 
     // コンストラクタ
-    private Singleton() {}
+    protected Singleton() {}
 
     /// <summary>
     /// After this, the next access to Instance builds a new object.

@@ -37,8 +37,9 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour
   /// </summary>
   protected virtual void Awake ()
   {
-    // A second copy destroys its own GameObject, so the first instance is kept.
-    if (SingletonMonoBehaviour<T>.sharedInstance != null) {
+    // A second copy destroys its own GameObject, so the first instance is kept. An instance that
+    // Instance already found before its Awake is that first one.
+    if (SingletonMonoBehaviour<T>.sharedInstance != null && SingletonMonoBehaviour<T>.sharedInstance != this) {
       Debug.Log ("Singleton MonoBehaviour はすでに生成されています");
       Destroy (this.gameObject);
       return;

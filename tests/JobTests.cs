@@ -94,10 +94,13 @@ public class JobTests
         Assert.Contains("sound: Gacha_0\nsound: Gacha_1", game.Output);
         Assert.Equal("もう一度ガチャをまわす！！", Game.Text("Announce"));
         Assert.Equal("15", Game.Text("GachaFireLabel"));
+        var body = Game.Find("GachaResult").transform.GetChild(0);
 
         game.Tap("GachaCloseButton");
-        game.Wait(0.5f);
+        game.Wait(0.8f);
         Assert.Equal(GachaState.None, Game.Find("GachaScreen").GetComponent<GachaScreen>().currentState);
+        // The character no longer floats once the result is closed.
+        Assert.Equal(Vector3.zero, body.localPosition);
     }
 
     [Fact]
@@ -214,6 +217,9 @@ public class JobTests
         game.Wait(2f);
         Assert.Equal(MainPlay.State.GameOver, MainPlay.Instance.currentState);
         Assert.Equal(y, Game.Find("Table0").transform.position.y);
+        // The fires burnt out by the game over leave the recorded cause and side as they were.
+        Assert.Equal(MainPlay.GameOverType.Player, MainPlay.Instance.gameOverType);
+        Assert.Equal(Horizontal.Right, MainPlay.Instance.gameOverSide);
         Assert.Equal(3, Game.Data(PlayerDataType.BestScore));
         Assert.Equal(7, Game.Data(PlayerDataType.ItemCount));
         Assert.Equal(1, Game.Data(PlayerDataType.PlayCount));
@@ -375,6 +381,17 @@ public class JobTests
             Assert.Equal(3, StaticSetting.tapjoyTiming);
             Assert.Equal(99999, StaticLimit.playCount);
             Assert.Equal(0.05f, Game.Find("Table0").GetComponent<FallingObjectTable>().speed, 3);
+        }
+        // A device whose locale writes a decimal comma reads the same values.
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            using (new Game()) Assert.Equal(0.05f, Game.Find("Table0").GetComponent<FallingObjectTable>().speed, 3);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
         }
         var error = new StringWriter();
         var previous = System.Console.Error;

@@ -121,14 +121,55 @@ public class RuleTests
     [Fact]
     public void TheGameOverAdComesOnEveryNthResetOnly()
     {
-        using var game = new Game();
-        game.Title();
-        for (int round = 1; round <= 2 * StaticSetting.tapjoyTiming; round++)
+        int timing = StaticSetting.tapjoyTiming;
+        try
         {
-            EventDispatcher.Instance.CallEvent(EventList.GameOver);
-            EventDispatcher.Instance.CallEvent(EventList.Reset);
-            int shown = game.Output.Split('\n').Count(line => line == "ad: Game_Over");
-            Assert.Equal(round / StaticSetting.tapjoyTiming, shown);
+            // Every Nth, and every one when the setting is 1.
+            foreach (int n in new[] { timing, 1 })
+            {
+                StaticSetting.tapjoyTiming = n;
+                using var game = new Game();
+                game.Title();
+                for (int round = 1; round <= 2 * n; round++)
+                {
+                    EventDispatcher.Instance.CallEvent(EventList.GameOver);
+                    EventDispatcher.Instance.CallEvent(EventList.Reset);
+                    int shown = game.Output.Split('\n').Count(line => line == "ad: Game_Over");
+                    Assert.Equal(round / n, shown);
+                }
+            }
         }
+        finally
+        {
+            StaticSetting.tapjoyTiming = timing;
+        }
+    }
+
+    class Probe : SingletonMonoBehaviour<Probe>
+    {
+        public bool initialized;
+        protected override void Initialize() { initialized = true; }
+    }
+
+    class ProbeReader : MonoBehaviour
+    {
+        void Awake() { Assert.NotNull(Probe.Instance); }
+    }
+
+    [Fact]
+    public void ASingletonReadBeforeItsAwakeIsKeptAndInitialized()
+    {
+        using var game = new Game(RuntimePlatform.LinuxPlayer);
+        var parent = new GameObject("Parent");
+        parent.SetActive(false);
+        var reader = new GameObject("Reader");
+        reader.transform.SetParent(parent.transform);
+        reader.AddComponent<ProbeReader>();
+        var probe = new GameObject("Probe");
+        probe.transform.SetParent(parent.transform);
+        probe.AddComponent<Probe>();
+        parent.SetActive(true);
+        game.Wait(0.1f);
+        Assert.True(probe != null && probe.GetComponent<Probe>().initialized);
     }
 }

@@ -272,9 +272,10 @@ namespace Minevo
         // リセット
         public static void Reset(bool isAlsoBestScore = false)
         {
-            // Clears only per-run state. Best score, items, play count and character stock are
-            // left as they are.
+            // Clears per-run state, and the best score when asked. Items, play count and character
+            // stock are left as they are.
             reactionList[(int)PlayerDataType.Score].Value = 0;   // 初期化
+            if (isAlsoBestScore) reactionList[(int)PlayerDataType.BestScore].Value = 0;
             isNewRecord = false;
         }
         // ロード

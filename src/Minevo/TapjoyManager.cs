@@ -153,9 +153,10 @@ namespace Minevo
         private void OnGameOver()
         {
             // Example with tapjoyTiming 3: content is requested on the 2nd game over, so it can
-            // load before the reset after the 3rd game over shows it.
+            // load before the reset after the 3rd game over shows it. With 1 it is requested on
+            // the game over itself.
             currentCount++;
-            if(currentCount == triggerCount -1 && Game_Over != null)
+            if(currentCount == Mathf.Max(triggerCount -1, 1) && Game_Over != null)
             {
                 Game_Over.RequestContent();
             }

@@ -98,6 +98,7 @@ namespace UnityEngine
             foreach (var r in EngineRunner.routines.ToArray())
                 if (r.owner == (object)this && r.routine == routine) EngineRunner.StopRoutine(r);
         }
+        public void StopAllCoroutines() { EngineRunner.StopAll(this); }
     }
 
     public class YieldInstruction { }

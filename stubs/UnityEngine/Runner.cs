@@ -171,7 +171,7 @@ namespace UnityEngine
             if (y is WaitForSeconds w) r.until = Time.now + w.seconds;
         }
         internal static void StopRoutine(Coroutine r) { r.stopped = true; routines.Remove(r); }
-        static void StopAll(MonoBehaviour mb) { foreach (var r in routines.ToArray()) if (r.owner == (object)mb) StopRoutine(r); }
+        internal static void StopAll(MonoBehaviour mb) { foreach (var r in routines.ToArray()) if (r.owner == (object)mb) StopRoutine(r); }
 
         internal static void ActiveChanged(GameObject go, bool was)
         {

@@ -28,12 +28,9 @@ namespace Minevo.Character
             anim = GetComponentInChildren<FireAnimation>();
             state = GetComponentInChildren<FireState>();
             collision = GetComponent<FireCollision>();
-        }
 
-        private void Start()
-        {
-            // The side is fixed once, from the spawn position, and the skin and ring sprite are
-            // chosen from it.
+            // The side is fixed once, from the spawn position, before any Start chooses the skin
+            // and ring sprite from it.
             side = WhichSide();
         }
 

@@ -20,6 +20,7 @@ namespace Minevo.Character
         private List<Sprite> spriteList = new List<Sprite>();
 
         Sequence idle;
+        Sequence flash;
         float idleDuration = 0.25f;
         float baseScale = 1f;
         float idleMaxScale = 1.2f;
@@ -175,7 +176,7 @@ namespace Minevo.Character
         {
             sRenderer.color = Color.white;
 
-            var flash = DOTween.Sequence();
+            flash = DOTween.Sequence();
 
             flash.Append(transform.DOScale(flashMaxScale, flashDuration));
 
@@ -190,11 +191,13 @@ namespace Minevo.Character
 
 
         /// <summary>
-        /// Kill(false) stops the pulse without jumping to its end. The scale is then reset so the
-        /// burst to 2x, fading over 0.25 s, always starts from base size.
+        /// Kill(false) stops the flash and the pulse without jumping to their ends, so no pulse
+        /// starts afterwards. The scale is then reset so the burst to 2x, fading over 0.25 s,
+        /// always starts from base size.
         /// </summary>
         private void FlashDestroy()
         {
+            if (flash != null) flash.Kill(false);
             idle.Kill(false);
 
             transform.localScale = Vector3.one * baseScale;
@@ -206,6 +209,12 @@ namespace Minevo.Character
             seq.Join(sRenderer.DOFade(0f, flashDestroyDuration));
 
             seq.SetAutoKill().Play();
+        }
+
+        private void OnDestroy()
+        {
+            if (flash != null) flash.Kill(false);
+            if (idle != null) idle.Kill(false);
         }
     }
 }

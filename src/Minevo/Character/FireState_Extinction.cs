@@ -17,7 +17,8 @@ namespace Minevo.Character
 
 
         /// <summary>
-        /// Records the burnt-out fire and its side before the fade starts.
+        /// Records the burnt-out fire and its side before the fade starts, unless a cause is
+        /// recorded already.
         /// </summary>
         public override void OnEnter(int prev)
         {
@@ -41,6 +42,8 @@ namespace Minevo.Character
 
         private void SetGameOverState()
         {
+            if (SingletonMonoBehaviour<MainPlay>.Instance.gameOverType != MainPlay.GameOverType.None) return;
+
             SingletonMonoBehaviour<MainPlay>.Instance.gameOverType = MainPlay.GameOverType.Fire;
 
             SingletonMonoBehaviour<MainPlay>.Instance.gameOverSide = controller.side;

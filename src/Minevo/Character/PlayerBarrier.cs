@@ -55,8 +55,9 @@ namespace Minevo.Character {
 
 		#region Event Listener
 		void OnLostRainbowRing() {
-			// Snaps the pulse back to scale 1, so the burst always grows from 1 to 2 while fading
-			// out over 0.15 s, then destroys the ring.
+			// Stops the pulse and snaps back to scale 1, so the burst always grows from 1 to 2 while
+			// fading out over 0.15 s, then destroys the ring.
+			scaleSeq.Kill(false);
 			transform.localScale = Vector3.one * ringMinScale;
 
 			Tween weaken = sRenderer.DOFade(0f, flashDuration);

@@ -228,8 +228,10 @@ namespace Minevo.Character {
 		}
 
 		public override void OnExit(int next) {
-			// Jump keeps collision on and the bob running.
+			// Jump keeps collision on and the bob running, or still to start.
 			if(next == 3) return;
+
+			StopAllCoroutines();
 
 			if(next == 4) {
 				controller.collision.enabled = false;

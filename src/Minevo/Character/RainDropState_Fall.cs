@@ -43,6 +43,9 @@ namespace Minevo.Character
         /// </summary>
         public void PlayAnimation()
         {
+            // The wobble still running, from the spawn or an earlier trigger, gives way.
+            if (seq != null) seq.Kill(false);
+
             seq = DOTween.Sequence();
 
             seq.Append(anim.sAnim.transform.DOScale(0.8f, duration / SingletonMonoBehaviour<TableSpeedAdjustment>.Instance.rate).SetEase(Ease.Linear));

@@ -54,6 +54,7 @@ namespace Minevo.Gacha
 				skAnim.skeleton.SetColor( Color.white );
 				sRenderer.sprite = SingletonMonoBehaviour<ResourceManager>.Instance.GetFaceSprite( Horizontal.Left, machine.gachaResult );
 				sRenderer.color = Color.white;
+				KillFloatingTween();
 				PlayFloatingTween();
 			}
 		}

@@ -40,13 +40,15 @@ namespace Minevo.Level {
 		}
 
 		private IEnumerator CreateDelayedLaunch(float waitSeconds) {
-			yield return new WaitForSeconds(waitSeconds);
+			// Counted in frames, so a stopped and restarted enumerator keeps the time still to wait.
+			for(float waited = 0f; waited < waitSeconds; waited += Time.deltaTime) yield return null;
 			// The fire spawns as a child at the launcher's origin.
 			readyFire = Instantiate (firePrefab, transform) as GameObject;
 			readyFire.transform.localPosition = Vector3.zero;
 			
 			// Ready time shrinks with rate: at rate 2, 1 s becomes 0.5 s.
-			yield return new WaitForSeconds(readyDuration / SingletonMonoBehaviour<TableSpeedAdjustment>.Instance.rate);
+			float readySeconds = readyDuration / SingletonMonoBehaviour<TableSpeedAdjustment>.Instance.rate;
+			for(float waited = 0f; waited < readySeconds; waited += Time.deltaTime) yield return null;
 			isReady = true;
 			readyFire.GetComponent<Fire>().state.ChangeState((int)FireState.Index.Grow);
 			// 1 is LanternState.Index.TurnOn.
@@ -59,7 +61,7 @@ namespace Minevo.Level {
 		}
 		
 		private void OnResume() {
-			// Restarts the same enumerator instead of creating a fresh wait.
+			// Restarts the same enumerator, which goes on with the rest of its wait.
 			if(delayedLaunch != null) StartCoroutine(delayedLaunch);
 		}
 		

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UniRx;
 using System.Xml;
+using System.Globalization;
 
 namespace Minevo.Level
 {
@@ -69,11 +70,11 @@ namespace Minevo.Level
         {
             XmlDocument xmlDocument = XmlParser.Parse(speedStateXmlFilePath);
 
-            // Parsed with the current culture's number format.
-            baseSpeed = float.Parse(xmlDocument.GetElementsByTagName(baseSpeedTagName)[0].Attributes["value"].Value);
+            // Parsed with the invariant number format, whatever the device's locale.
+            baseSpeed = float.Parse(xmlDocument.GetElementsByTagName(baseSpeedTagName)[0].Attributes["value"].Value, CultureInfo.InvariantCulture);
             // Used as a divisor in OnAddScore, so it must not be zero.
             upStageMultiple = int.Parse(xmlDocument.GetElementsByTagName(multipleTagName)[0].Attributes["value"].Value);
-            additionRate = float.Parse(xmlDocument.GetElementsByTagName(increaseTagName)[0].Attributes["value"].Value);
+            additionRate = float.Parse(xmlDocument.GetElementsByTagName(increaseTagName)[0].Attributes["value"].Value, CultureInfo.InvariantCulture);
             stageMax = int.Parse(xmlDocument.GetElementsByTagName(stageMaxTagName)[0].Attributes["value"].Value);
         }
 
@@ -147,8 +148,8 @@ namespace Minevo.Level
         // 段階の加減
         public void AddStage(int value = 1)
         {
-            // 最大値の時は操作させない
-            if (stage == stageMax) return;
+            // 最大値の時は上げさせない
+            if (stage == stageMax && value > 0) return;
 
             // 速度を加減する
             int inputStage = stage + value;

@@ -12,6 +12,7 @@ namespace Minevo.World {
 
 	public class TwincleEffect_Child : MonoBehaviour {
 		private Tween delay;
+		private Sequence sequence;
 		private float randomMin = -0.75f;
 		private float randomMax = 0.75f;
 		private float duration = 0.3f;
@@ -23,7 +24,7 @@ namespace Minevo.World {
 		}
 
 		private void PlayScale() {
-			Sequence sequence = DOTween.Sequence();
+			sequence = DOTween.Sequence();
 			
 			sequence.Append(transform.DOScale(1f * Random.Range(1f, 2f), duration * 0.5f));
 			sequence.Append(transform.DOScale(0f, duration * 0.5f));
@@ -47,6 +48,7 @@ namespace Minevo.World {
 
 		void OnDestroy() {
 			if(delay != null) delay.Kill();
+			if(sequence != null) sequence.Kill();
 		}
 	}
 }
