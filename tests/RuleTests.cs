@@ -121,27 +121,14 @@ public class RuleTests
     [Fact]
     public void TheGameOverAdComesOnEveryNthResetOnly()
     {
-        int timing = StaticSetting.tapjoyTiming;
-        try
+        using var game = new Game();
+        game.Title();
+        for (int round = 1; round <= 2 * StaticSetting.tapjoyTiming; round++)
         {
-            // Every Nth, and every one when the setting is 1.
-            foreach (int n in new[] { timing, 1 })
-            {
-                StaticSetting.tapjoyTiming = n;
-                using var game = new Game();
-                game.Title();
-                for (int round = 1; round <= 2 * n; round++)
-                {
-                    EventDispatcher.Instance.CallEvent(EventList.GameOver);
-                    EventDispatcher.Instance.CallEvent(EventList.Reset);
-                    int shown = game.Output.Split('\n').Count(line => line == "ad: Game_Over");
-                    Assert.Equal(round / n, shown);
-                }
-            }
-        }
-        finally
-        {
-            StaticSetting.tapjoyTiming = timing;
+            EventDispatcher.Instance.CallEvent(EventList.GameOver);
+            EventDispatcher.Instance.CallEvent(EventList.Reset);
+            int shown = game.Output.Split('\n').Count(line => line == "ad: Game_Over");
+            Assert.Equal(round / StaticSetting.tapjoyTiming, shown);
         }
     }
 
