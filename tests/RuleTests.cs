@@ -140,7 +140,8 @@ public class RuleTests
 
     class ProbeReader : MonoBehaviour
     {
-        void Awake() { Assert.NotNull(Probe.Instance); }
+        public Probe seen;
+        void Awake() { seen = Probe.Instance; }
     }
 
     [Fact]
@@ -158,5 +159,6 @@ public class RuleTests
         parent.SetActive(true);
         game.Wait(0.1f);
         Assert.True(probe != null && probe.GetComponent<Probe>().initialized);
+        Assert.Same(probe.GetComponent<Probe>(), reader.GetComponent<ProbeReader>().seen);
     }
 }
