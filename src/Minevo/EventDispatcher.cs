@@ -19,7 +19,7 @@ namespace Minevo
             eventList = new List<Subject<Unit>>();
 
             // 使用するイベントの数だけイベント配列を用意
-            for (int i = 0; i < 25; i++)
+            for (int i = 0; i < (int)EventList.MaxCount; i++)
             {
                 // One subject per event; EventList values are used as indexes, so every value must
                 // be below the number created here.

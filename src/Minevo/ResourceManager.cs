@@ -78,40 +78,40 @@ namespace Minevo
             {
                 // These character indexes map to fixed skin slots per side; bodySkinNameList needs
                 // at least 7 entries, since index 6 is used.
-                if (side == Horizontal.Right) return bodySkinNameList[0];
-                else return bodySkinNameList[2];
+                if (side == Horizontal.Right) return bodySkinNameList[(int)BodySkin.Black];
+                else return bodySkinNameList[(int)BodySkin.Orange];
             }
             // ウィングサイバー
             if (index == 16)
             {
-                if (side == Horizontal.Right) return bodySkinNameList[0];
-                else return bodySkinNameList[3];
+                if (side == Horizontal.Right) return bodySkinNameList[(int)BodySkin.Black];
+                else return bodySkinNameList[(int)BodySkin.Pink];
             }
 
             // ホワ
             if (index == 17)
             {
-                if (side == Horizontal.Right) return bodySkinNameList[2];
-                else return bodySkinNameList[1];
+                if (side == Horizontal.Right) return bodySkinNameList[(int)BodySkin.Orange];
+                else return bodySkinNameList[(int)BodySkin.MossYellow];
             }
 
             // カレン
             if (index == 18)
             {
-                if (side == Horizontal.Right) return bodySkinNameList[2];
-                else return bodySkinNameList[0];
+                if (side == Horizontal.Right) return bodySkinNameList[(int)BodySkin.Orange];
+                else return bodySkinNameList[(int)BodySkin.Black];
             }
 
             // ニベスワ
             if (index == 19)
             {
-                if (side == Horizontal.Right) return bodySkinNameList[3];
-                else return bodySkinNameList[1];
+                if (side == Horizontal.Right) return bodySkinNameList[(int)BodySkin.Pink];
+                else return bodySkinNameList[(int)BodySkin.MossYellow];
             }
 
             // それ以外
-            if (side == Horizontal.Right) return bodySkinNameList[5];
-            else return bodySkinNameList[6];
+            if (side == Horizontal.Right) return bodySkinNameList[(int)BodySkin.Red];
+            else return bodySkinNameList[(int)BodySkin.Yellow];
         }
 
         // キャラクターの全身画像を返す
@@ -161,40 +161,40 @@ namespace Minevo
             if (characterID == 7)
             {
                 // woodSkinNameList needs at least 6 entries; slot 5 is used as the left default.
-                if (side == Horizontal.Right) return woodSkinNameList[1];
-                else return woodSkinNameList[2];
+                if (side == Horizontal.Right) return woodSkinNameList[(int)WoodSkin.Black];
+                else return woodSkinNameList[(int)WoodSkin.Orange];
             }
             // ウィングサイバー
             if (characterID == 16)
             {
-                if (side == Horizontal.Right) return woodSkinNameList[1];
-                else return woodSkinNameList[3];
+                if (side == Horizontal.Right) return woodSkinNameList[(int)WoodSkin.Black];
+                else return woodSkinNameList[(int)WoodSkin.Pink];
             }
 
             // ホワ
             if (characterID == 17)
             {
-                if (side == Horizontal.Right) return woodSkinNameList[2];
-                else return woodSkinNameList[5];
+                if (side == Horizontal.Right) return woodSkinNameList[(int)WoodSkin.Orange];
+                else return woodSkinNameList[(int)WoodSkin.Yellow];
             }
 
             // カレン
             if (characterID == 18)
             {
-                if (side == Horizontal.Right) return woodSkinNameList[2];
-                else return woodSkinNameList[1];
+                if (side == Horizontal.Right) return woodSkinNameList[(int)WoodSkin.Orange];
+                else return woodSkinNameList[(int)WoodSkin.Black];
             }
 
             // ニベスワ
             if (characterID == 19)
             {
-                if (side == Horizontal.Right) return woodSkinNameList[3];
-                else return woodSkinNameList[5];
+                if (side == Horizontal.Right) return woodSkinNameList[(int)WoodSkin.Pink];
+                else return woodSkinNameList[(int)WoodSkin.Yellow];
             }
 
             // それ以外
-            if (side == Horizontal.Right) return woodSkinNameList[4];
-            else return woodSkinNameList[5];
+            if (side == Horizontal.Right) return woodSkinNameList[(int)WoodSkin.Red];
+            else return woodSkinNameList[(int)WoodSkin.Yellow];
         }
 
         // 薪の炎のスキン名を返す
@@ -217,40 +217,40 @@ namespace Minevo
             if (characterID == 7)
             {
                 // fireSkinNameList needs at least 5 entries; slot 4 is used as the left default.
-                if (side == Horizontal.Right) return fireSkinNameList[0];
-                else return fireSkinNameList[1];
+                if (side == Horizontal.Right) return fireSkinNameList[(int)FireSkin.Black];
+                else return fireSkinNameList[(int)FireSkin.Orange];
             }
             // ウィングサイバー
             if (characterID == 16)
             {
-                if (side == Horizontal.Right) return fireSkinNameList[0];
-                else return fireSkinNameList[2];
+                if (side == Horizontal.Right) return fireSkinNameList[(int)FireSkin.Black];
+                else return fireSkinNameList[(int)FireSkin.Pink];
             }
 
             // ホワ
             if (characterID == 17)
             {
-                if (side == Horizontal.Right) return fireSkinNameList[1];
-                else return fireSkinNameList[4];
+                if (side == Horizontal.Right) return fireSkinNameList[(int)FireSkin.Orange];
+                else return fireSkinNameList[(int)FireSkin.Yellow];
             }
 
             // カレン
             if (characterID == 18)
             {
-                if (side == Horizontal.Right) return fireSkinNameList[1];
-                else return fireSkinNameList[0];
+                if (side == Horizontal.Right) return fireSkinNameList[(int)FireSkin.Orange];
+                else return fireSkinNameList[(int)FireSkin.Black];
             }
 
             // ニベスワ
             if (characterID == 19)
             {
-                if (side == Horizontal.Right) return fireSkinNameList[2];
-                else return fireSkinNameList[4];
+                if (side == Horizontal.Right) return fireSkinNameList[(int)FireSkin.Pink];
+                else return fireSkinNameList[(int)FireSkin.Yellow];
             }
 
             // それ以外
-            if (side == Horizontal.Right) return fireSkinNameList[3];
-            else return fireSkinNameList[4];
+            if (side == Horizontal.Right) return fireSkinNameList[(int)FireSkin.Red];
+            else return fireSkinNameList[(int)FireSkin.Yellow];
         }
         #endregion
     }

@@ -69,44 +69,44 @@ namespace Minevo.Character
             {
                 if(side == Horizontal.Right)
                 {
-                    return skinNameList[0];
+                    return skinNameList[(int)FireSkinIndex.Black];
                 }
                 else
                 {
-                    return skinNameList[1];
+                    return skinNameList[(int)FireSkinIndex.Orange];
                 }
             }
             if (id == 16)
             {
                 if (side == Horizontal.Right)
                 {
-                    return skinNameList[0];
+                    return skinNameList[(int)FireSkinIndex.Black];
                 }
                 else
                 {
-                    return skinNameList[2];
+                    return skinNameList[(int)FireSkinIndex.Pink];
                 }
             }
             if (id == 17)
             {
                 if (side == Horizontal.Right)
                 {
-                    return skinNameList[1];
+                    return skinNameList[(int)FireSkinIndex.Orange];
                 }
                 else
                 {
-                    return skinNameList[4];
+                    return skinNameList[(int)FireSkinIndex.Yellow];
                 }
             }
             if (id == 18)
             {
                 if (side == Horizontal.Right)
                 {
-                    return skinNameList[1];
+                    return skinNameList[(int)FireSkinIndex.Orange];
                 }
                 else
                 {
-                    return skinNameList[0];
+                    return skinNameList[(int)FireSkinIndex.Black];
                 }
             }
 
@@ -114,22 +114,22 @@ namespace Minevo.Character
             {
                 if (side == Horizontal.Right)
                 {
-                    return skinNameList[2];
+                    return skinNameList[(int)FireSkinIndex.Pink];
                 }
                 else
                 {
-                    return skinNameList[4];
+                    return skinNameList[(int)FireSkinIndex.Yellow];
                 }
             }
 
 
             if(side == Horizontal.Right)
             {
-                return skinNameList[3];
+                return skinNameList[(int)FireSkinIndex.Red];
             }
             else
             {
-                return skinNameList[4];
+                return skinNameList[(int)FireSkinIndex.Yellow];
             }
         }
     }

@@ -48,8 +48,8 @@ namespace Minevo.Character
 
         private void OnGameOver()
         {
-            // 3 is Index.Extinction, so game over burns out every fire still in play.
-            state.ChangeState(3, false);
+            // Game over burns out every fire still in play.
+            state.ChangeState((int)FireState.Index.Extinction, false);
         }
     }
 }

@@ -47,10 +47,10 @@ namespace Minevo.Character {
 
 		#region Event Listener
 		/// <summary>
-		/// 1 is Standby: the player walks from its title place to its lane.
+		/// The player walks from its title place to its lane.
 		/// </summary>
 		void OnStartPlay() {
-			state.ChangeState(1);
+			state.ChangeState((int)PlayerStateIndex.Standby);
 		}
 
 		void OnPause() {
@@ -81,12 +81,11 @@ namespace Minevo.Character {
 		}
 
 		/// <summary>
-		/// 5 is the Result state. A dead player stays in Death, which refuses unforced changes
-		/// anyway.
+		/// A dead player stays in Death, which refuses unforced changes anyway.
 		/// </summary>
 		void OnGameOver() {
 			if(!controller.isAlive) return;
-			state.ChangeState(5);
+			state.ChangeState((int)PlayerStateIndex.Result);
 		}
 
 		void OnMiss() {
@@ -96,7 +95,7 @@ namespace Minevo.Character {
 
 		/// <summary>
 		/// Undoes what Death changed, including the clear face colour. The forced change to Title
-		/// (0) is the only way out of Death, because Death vetoes every unforced change.
+		/// is the only way out of Death, because Death vetoes every unforced change.
 		/// </summary>
 		void OnReset() {
 			controller.isAlive = true;
@@ -108,7 +107,7 @@ namespace Minevo.Character {
 			anim.faceSprite.color = Color.white;
 
 			state.ResetAllStates();
-			state.ChangeState(0, true);
+			state.ChangeState((int)PlayerStateIndex.Title, true);
 		}
 
 		void OnChangeCharacterID(int next) {

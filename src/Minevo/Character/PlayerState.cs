@@ -207,7 +207,7 @@ namespace Minevo.Character {
 			controller.collision.enabled = true;
 
 			// Floating starts only when coming from Standby, after a random 0.2–0.7 s delay.
-			if(prev == 1) {
+			if(prev == (int)PlayerStateIndex.Standby) {
 				StartCoroutine(DelayedAnimation(UnityEngine.Random.Range(0.2f, 0.7f)));
 			}
 		}
@@ -229,11 +229,11 @@ namespace Minevo.Character {
 
 		public override void OnExit(int next) {
 			// Jump keeps collision on and the bob running, or still to start.
-			if(next == 3) return;
+			if(next == (int)PlayerStateIndex.Jump) return;
 
 			StopAllCoroutines();
 
-			if(next == 4) {
+			if(next == (int)PlayerStateIndex.Death) {
 				controller.collision.enabled = false;
 				floating.Kill();
 				body.transform.localPosition = Vector3.zero;

@@ -51,8 +51,7 @@ namespace Minevo.Level {
 			for(float waited = 0f; waited < readySeconds; waited += Time.deltaTime) yield return null;
 			isReady = true;
 			readyFire.GetComponent<Fire>().state.ChangeState((int)FireState.Index.Grow);
-			// 1 is LanternState.Index.TurnOn.
-			lantern.state.ChangeState(1);
+			lantern.state.ChangeState((int)LanternState.Index.TurnOn);
 			delayedLaunch = null;
 		}
 		
@@ -82,8 +81,7 @@ namespace Minevo.Level {
 			// Needs readyFire set; the next cycle waits the interval over rate, e.g. 1.5 s at rate
 			// 1.5 is 1 s.
 			slot.ReceiveFire(readyFire.GetComponent<Fire>());
-			// 3 is LanternState.Index.Flash.
-			lantern.state.ChangeState(3);
+			lantern.state.ChangeState((int)LanternState.Index.Flash);
 			
 			delayedLaunch = CreateDelayedLaunch(launchIntervalSeconds / SingletonMonoBehaviour<TableSpeedAdjustment>.Instance.rate);
 			StartCoroutine(delayedLaunch);

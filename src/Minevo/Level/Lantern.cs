@@ -70,23 +70,23 @@ namespace Minevo.Level {
 			var side = controller.side;
 
 			if(charaId == 7) {
-				if(side == Horizontal.Right) return skinNameList[0];
-				else						 return skinNameList[1];
+				if(side == Horizontal.Right) return skinNameList[(int)LanternSkinIndex.Black];
+				else						 return skinNameList[(int)LanternSkinIndex.Orange];
 			} else if(charaId == 16) {
-				if(side == Horizontal.Right) return skinNameList[0];
-				else						 return skinNameList[2];
+				if(side == Horizontal.Right) return skinNameList[(int)LanternSkinIndex.Black];
+				else						 return skinNameList[(int)LanternSkinIndex.Pink];
 			} else if(charaId == 17) {
-				if(side == Horizontal.Right) return skinNameList[1];
-				else						 return skinNameList[4];
+				if(side == Horizontal.Right) return skinNameList[(int)LanternSkinIndex.Orange];
+				else						 return skinNameList[(int)LanternSkinIndex.Yellow];
 			} else if(charaId == 18) {
-				if(side == Horizontal.Right) return skinNameList[1];
-				else						 return skinNameList[0];
+				if(side == Horizontal.Right) return skinNameList[(int)LanternSkinIndex.Orange];
+				else						 return skinNameList[(int)LanternSkinIndex.Black];
 			} else if(charaId == 19) {
-				if(side == Horizontal.Right) return skinNameList[2];
-				else						 return skinNameList[4];
+				if(side == Horizontal.Right) return skinNameList[(int)LanternSkinIndex.Pink];
+				else						 return skinNameList[(int)LanternSkinIndex.Yellow];
 			} else {
-				if(side == Horizontal.Right) return skinNameList[3];
-				else						 return skinNameList[4];
+				if(side == Horizontal.Right) return skinNameList[(int)LanternSkinIndex.Red];
+				else						 return skinNameList[(int)LanternSkinIndex.Yellow];
 			}
 		}
 	}
