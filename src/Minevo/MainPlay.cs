@@ -202,8 +202,7 @@ namespace Minevo
         void OnApplicationPause(bool isPause)
         {
             // Calls Pause only from Play, so backgrounding in other states leaves them unchanged.
-            bool flag = isPause && currentState == State.Play;
-            if (flag)
+            if (isPause && currentState == State.Play)
             {
                 SingletonMonoBehaviour<EventDispatcher>.Instance.CallEvent(EventList.Pause);
             }

@@ -26,7 +26,6 @@ namespace UnityEngine
         public static void DestroyImmediate(Object o) { EngineRunner.DestroyNow(o); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)EngineRunner.Clone(original, null); }
-        public static Object Instantiate(Object original, Transform parent) { return EngineRunner.Clone(original, parent); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)EngineRunner.Clone(original, parent); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
         {

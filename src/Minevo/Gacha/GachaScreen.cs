@@ -25,8 +25,7 @@ namespace Minevo.Gacha
 			canvasGroup.blocksRaycasts = true;
 			// State becomes Standby only when the fade-in finishes, so during the fade it keeps
 			// its previous value.
-			var tween = canvasGroup.DOFade (1f, StaticSetting.commonFadeDuration).SetAutoKill ().OnComplete (() => currentState = GachaState.Standby);
-			tween.Play ();
+			canvasGroup.DOFade (1f, StaticSetting.commonFadeDuration).SetAutoKill ().OnComplete (() => currentState = GachaState.Standby).Play ();
 		}
 
 		void Deactivate()
@@ -34,8 +33,7 @@ namespace Minevo.Gacha
 			canvasGroup.blocksRaycasts = false;
 			// Input is released at once, but the state only returns to None after the fade-out
 			// ends.
-			var tween = canvasGroup.DOFade (0f, StaticSetting.commonFadeDuration).SetAutoKill ().OnComplete (() => currentState = GachaState.None);
-			tween.Play ();
+			canvasGroup.DOFade (0f, StaticSetting.commonFadeDuration).SetAutoKill ().OnComplete (() => currentState = GachaState.None).Play ();
 		}
 
 		void OnShowGachaResult()

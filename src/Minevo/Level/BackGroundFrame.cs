@@ -41,7 +41,7 @@ namespace Minevo.Level
 			currentGroupID = (int)nextGroup;
 			// The clone keeps the old sprite and fades out on top while the original already shows
 			// the new one. spriteList must follow Group order.
-			var clone = Instantiate (image.gameObject, transform) as GameObject;
+			var clone = Instantiate (image.gameObject, transform);
 			image.sprite = spriteList [(int)nextGroup];
 
 			var cloneImage = clone.GetComponent<Image> ();

@@ -43,7 +43,7 @@ namespace Minevo.Level {
 			// Counted in frames, so a stopped and restarted enumerator keeps the time still to wait.
 			for(float waited = 0f; waited < waitSeconds; waited += Time.deltaTime) yield return null;
 			// The fire spawns as a child at the launcher's origin.
-			readyFire = Instantiate (firePrefab, transform) as GameObject;
+			readyFire = Instantiate (firePrefab, transform);
 			readyFire.transform.localPosition = Vector3.zero;
 			
 			// Ready time shrinks with rate: at rate 2, 1 s becomes 0.5 s.

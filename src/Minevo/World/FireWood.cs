@@ -74,12 +74,10 @@ namespace Minevo.World {
 		/// Tweens only the skeleton alpha; the caller must Play it, and it is killed on completion.
 		/// </summary>
 		private Tween CreateFade(float endAlpha, float duration) {
-			Tween tween = DOTween.ToAlpha(
+			return DOTween.ToAlpha(
 			() => anim.skeleton.GetColor(),
 			newColor => anim.skeleton.SetColor(newColor),
 			endAlpha, duration).SetAutoKill();
-
-			return tween;
 		}
 	}
 }

@@ -59,17 +59,13 @@ namespace Minevo.World
         void Appear()
         {
             // Fades only the alpha; the text set in OnScoreReaction is kept.
-            var appear = CreateFadeTween(1f);
-
-            appear.Play();
+            CreateFadeTween(1f).Play();
         }
 
         // 隠す
         void Hide()
         {
-            var hide = CreateFadeTween(0f);
-
-            hide.Play();
+            CreateFadeTween(0f).Play();
         }
 
         // スコアに反応して更新する
