@@ -26,7 +26,7 @@ public class RuntimeInitializer
 
     // ロード
     [RuntimeInitializeOnLoadMethod]
-    private static void InitializeDirector()
+    private static void InitializePlayerData()
     {
         PlayerData.LoadData();
     }

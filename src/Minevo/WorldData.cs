@@ -85,7 +85,7 @@ namespace Minevo
         public static readonly float leftFencePositionX = -2f;
 
         // 中央柵の位置
-        public static readonly float centerFecncePositionX = 0f;
+        public static readonly float centerFencePositionX = 0f;
 
         // 右レーン柵の位置
         public static readonly float rightFencePositionX = 2f;
@@ -100,7 +100,7 @@ namespace Minevo
     };
 
         // 障害物を降らせる位置
-        public static readonly Vector3[] obstacleStartPositons =
+        public static readonly Vector3[] obstacleStartPositions =
 {
         new Vector3(-2.82f, 5f),
         new Vector3(-0.93f, 5f),

@@ -29,7 +29,7 @@ namespace Minevo.Character
             seq.SetAutoKill();
         }
 
-        public override void OnEnter(int preb)
+        public override void OnEnter(int prev)
         {
             // "hit" is loaded but paused, so the drop holds its first frame until Hit restarts it
             // at normal speed.

@@ -23,7 +23,7 @@ namespace Minevo.CharacterSelect
 			sAnim.skeleton.SetColor( new Color(1,1,1,0) );
 
 			SingletonMonoBehaviour<EventDispatcher>.Instance.AddActionOnEvent( EventList.ShowCharacterSelect, Activate, gameObject );
-			SingletonMonoBehaviour<EventDispatcher>.Instance.AddActionOnEvent( EventList.CloseCharacterSelect, Deactivte, gameObject );
+			SingletonMonoBehaviour<EventDispatcher>.Instance.AddActionOnEvent( EventList.CloseCharacterSelect, Deactivate, gameObject );
 			PlayerData.AddActionOnPlayerDataReaction( PlayerDataType.CharacterID, OnChangeCharacterID, gameObject );
 
 			gameObject.SetActive( false );
@@ -45,7 +45,7 @@ namespace Minevo.CharacterSelect
 			fadeTween.Play();
 		}
 
-		void Deactivte()
+		void Deactivate()
 		{
 			if( fadeTween != null ) fadeTween.Kill(false);
 

@@ -57,11 +57,11 @@ namespace Minevo.Level
 				nextTextureID = UnityEngine.Random.Range (0, (int)MainTexture.MaxCount);
 			} while (nextTextureID == currentTextureID);
 			currentTextureID = nextTextureID;
-			ClossFade (nextTextureID);
+			CrossFade (nextTextureID);
 			groupSubject.OnNext (GetGroup(nextTextureID));
 		}
 
-		void ClossFade(int nextTextureID)
+		void CrossFade(int nextTextureID)
 		{
 			CreateNextBackGroundObject (nextTextureID);
 			// The old sprite fades out over twice the common duration, uncovering the new one.

@@ -31,12 +31,12 @@ namespace Minevo.Level
 					group != (BackGround.Group)currentGroupID
 				)
 				.Subscribe (group =>
-					ClossFade (group)
+					CrossFade (group)
 				)
 				.AddTo (gameObject);
 		}
 
-		public void ClossFade(BackGround.Group nextGroup)
+		public void CrossFade(BackGround.Group nextGroup)
 		{
 			currentGroupID = (int)nextGroup;
 			// The clone keeps the old sprite and fades out on top while the original already shows
