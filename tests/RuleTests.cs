@@ -5,7 +5,7 @@ using Minevo.Character;
 using Minevo.Level;
 using Xunit;
 
-// The rules the jobs rest on, where a fault would hide.
+// The rules the features rest on, where a fault would hide.
 public class RuleTests
 {
     [Fact]

@@ -11,8 +11,8 @@ using Minevo.Level;
 using TapjoyUnity.Internal;
 using Xunit;
 
-// One test a job of ../shared/design.md, played through the example's scene.
-public class JobTests
+// One test for each thing the game offers, played through the example's scene.
+public class FeatureTests
 {
     [Fact]
     public void StartFadesTheTutorialInThenATapClosesIt()
